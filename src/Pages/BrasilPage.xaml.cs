@@ -1,0 +1,15 @@
+namespace futbollibre.Pages;
+
+public partial class BrasilPage : ContentPage
+{
+    public BrasilPage()
+    {
+        InitializeComponent();
+        //Positions table
+        string WebUrl = "https://www.fctables.com/brazil/serie-a/iframe/?type=table&lang_id=4&country=29&template=182&team=&timezone="+Preferences.Get("timezone",App.defaultTimeZone)+"&time=24&po=1&ma=1&wi=1&dr=1&los=1&gf=0&ga=0&gd=1&pts=1&ng=0&form=0&width=320&height=700&font=Verdana&fs=12&lh=22&bg=ffffff&fc=333333&logo=0&tlink=0&scoreb="+App.PrimaryColor+"&scorefc=FFFFFF&sgdcoreb="+App.PrimaryColor+"&ths=1&thb=1&thba=FFFFFF&thc=000000&bc="+App.PrimaryColor+"&hob="+App.SecondaryColor+"&hobc="+App.PrimaryColor+"&lc=333333&sh=1&hfb=1&hbc="+App.PrimaryColor+"&hfc=FFFFFF";
+        Posiciones.SetWebView(WebUrl, App.WebViewWidth, 547);
+        //Round scores
+        WebUrl = "https://www.fctables.com/brazil/serie-a/iframe/?type=league-scores&lang_id=4&country=29&template=182&timezone="+Preferences.Get("timezone",App.defaultTimeZone)+"&time=24&width=320&height=440&font=Verdana&fs=12&lh=22&bg=ffffff&fc=333333&logo=0&tlink=0&scoreb="+App.PrimaryColor+"&scorefc=FFFFFF&sgdcoreb="+App.PrimaryColor+"&ths=1&thb=1&thba=FFFFFF&thc=000000&bc="+App.PrimaryColor+"&hob="+App.SecondaryColor+"&hobc="+App.PrimaryColor+"&lc=333333&sh=1&hfb=1&hbc="+App.PrimaryColor+"&hfc=FFFFFF";
+        Round.SetWebView(WebUrl, App.WebViewWidth, 400);
+    }
+}

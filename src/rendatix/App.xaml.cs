@@ -1,0 +1,126 @@
+using System.Net.Http;
+using futbollibre.Data;
+using futbollibre.Localization;
+using Microsoft.Maui.Controls.PlatformConfiguration;
+using Microsoft.Maui.Controls.Xaml;
+using futbollibre.Admob;
+
+namespace futbollibre
+{
+    public partial class App : Application
+    {
+        public static int WebViewWidth = 320;
+
+        public static int AddCounter = 1;
+
+        public static int PagesLoadedTillShowAdd = 2;
+        public static bool ShowAds = true;
+
+        public static string BannerAndroidId = "YOUR_BANNER_ANDROID_AD_UNIT_ID";
+        public static string BigBannerAndroidId = "YOUR_BIG_BANNER_ANDROID_AD_UNIT_ID";
+        public static string InterstitialAndroidId = "YOUR_INTERSTITIAL_ANDROID_AD_UNIT_ID";
+
+        public static string BanneriOSId = "YOUR_BANNER_IOS_AD_UNIT_ID";
+        public static string BigBanneriOSId = "YOUR_BIG_BANNER_IOS_AD_UNIT_ID";
+        public static string InterstitialiOSId = "YOUR_INTERSTITIAL_IOS_AD_UNIT_ID";
+
+        public static IAdInterstitial adInterstitial;
+
+
+        public static int ScreenWidth { get; set; }
+
+        
+
+        public static string defaultTimeZone = "America/Argentina/Buenos_Aires";
+        public static int defaultTimeZoneIndex = 129;
+
+        public static string PrimaryColor = "64a843";
+        public static string SecondaryColor = "c1dcb3";
+        public static string BackgroundColor = "e3e3e3";
+
+        public App()
+        {
+            InitializeComponent();
+
+            string url = "";
+            if (DeviceInfo.Platform == DevicePlatform.iOS)
+            {
+                url = AppResources.iOSShowAdsUrl;
+            } else if (DeviceInfo.Platform == DevicePlatform.Android)
+            {
+                url = AppResources.AndroidShowAdsUrl;
+            }
+
+            if (!url.Equals(""))
+            {
+                try
+                {
+                    HttpClient client = new HttpClient();
+                    string response = client.GetStringAsync(url).ContinueWith(i =>
+                    {
+                        return i.Result;
+                    }).Result;
+
+                    var falseShowAdsResponse = response.Split('!')[0];
+
+                    if (falseShowAdsResponse.Equals("false"))
+                    {
+                        ShowAds = false;
+                    }
+                    else
+                    {
+                        ShowAds = true;
+                    }
+                }
+                catch
+                {
+                    ShowAds = false;
+                }
+            }
+
+            if (!Preferences.ContainsKey("timezone"))
+            {
+                Preferences.Set("timezone", defaultTimeZone);
+            }
+
+            if (!Preferences.ContainsKey("timezoneindex"))
+            {
+                Preferences.Set("timezoneindex", defaultTimeZoneIndex);
+            }
+            DependencyService.Register<IAdInterstitial, AdInterstitial>();
+
+            adInterstitial = DependencyService.Get<IAdInterstitial>();
+
+            DependencyService.Register<ILocalize, Platforms.Android.Localize>();
+
+            if(DeviceInfo.Platform == DevicePlatform.iOS || DeviceInfo.Platform == DevicePlatform.Android)
+            {
+                var ci = Preferences.ContainsKey("language") ? new System.Globalization.CultureInfo(Preferences.Get("language", "en").ToString()) : DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
+                AppResources.Culture = ci;
+
+                DependencyService.Get<ILocalize>().SetLocale(ci);
+            }
+         
+            MainPage = new AppShell();
+        }
+
+       
+
+
+
+        protected override async void OnStart()
+        {
+            
+        }
+
+        protected override void OnSleep()
+        {
+
+        }
+
+        protected override void OnResume()
+        {
+
+        }
+    }
+}
