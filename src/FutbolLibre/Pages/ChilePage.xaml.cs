@@ -1,5 +1,3 @@
-using futbollibre.Models;
-
 namespace futbollibre.Pages;
 
 public partial class ChilePage : ContentPage

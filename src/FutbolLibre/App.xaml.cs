@@ -1,5 +1,4 @@
 using System.Net.Http;
-using futbollibre.Data;
 using futbollibre.Localization;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Controls.Xaml;

@@ -1,0 +1,28 @@
+using GoogleMobileAds;
+
+namespace futbollibre.Admob;
+
+public enum AdSize { Banner, MediumRectangle }
+
+public class BannerAd : ContentView
+{
+    AdSize adSize;
+
+    public AdSize AdSize
+    {
+        get => adSize;
+        set
+        {
+            adSize = value;
+            IsVisible = App.ShowAds;
+            if (App.ShowAds)
+            {
+                MobileAds.LoadBanner(AdUnitId, value.ToString());
+            }
+        }
+    }
+
+    public string AdUnitId => DeviceInfo.Platform == DevicePlatform.iOS
+        ? (AdSize == AdSize.MediumRectangle ? App.BigBanneriOSId : App.BanneriOSId)
+        : (AdSize == AdSize.MediumRectangle ? App.BigBannerAndroidId : App.BannerAndroidId);
+}

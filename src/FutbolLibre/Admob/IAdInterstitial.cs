@@ -1,0 +1,6 @@
+namespace futbollibre.Admob;
+
+public interface IAdInterstitial
+{
+    void ShowAd();
+}
