@@ -9,7 +9,7 @@ public static class Phone
 {
     public static async Task Main(string[] tabs)
     {
-        var shell = (Shell)((Application)MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>()).MainPage;
+        var shell = Start();
         foreach (var tab in tabs.Length > 0 ? tabs : shell.Items.SelectMany(item => item.Items).Select(content => content.Route))
         {
             await shell.GoToAsync("//" + tab);
@@ -27,6 +27,9 @@ public static class Phone
             }
         }
     }
+
+    // Starts the app as Android does, and gives the shell that it shows.
+    public static Shell Start() => (Shell)((Application)MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>()).MainPage;
 
     static string Load(WebView webView)
     {

@@ -3,8 +3,6 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using GoogleMobileAds;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui;
 using Microsoft.Maui.Storage;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,7 +34,7 @@ public class AppTests
                 request.Result.Response.Close();
             });
         }
-        return (AppShell)((App)MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>()).MainPage;
+        return (AppShell)Phone.Start();
     }
 
     static string Url(WebView view) => ((UrlWebViewSource)view.Source).Url;
