@@ -14,6 +14,8 @@ namespace futbollibre
 
         public static int PagesLoadedTillShowAdd = 2;
         public static bool ShowAds = true;
+        // Done once the show-ads server has answered (or failed); the start doesn't wait for it.
+        public static Task ShowAdsKnown = Task.CompletedTask;
 
         public static string BannerAndroidId = "YOUR_BANNER_ANDROID_AD_UNIT_ID";
         public static string BigBannerAndroidId = "YOUR_BIG_BANNER_ANDROID_AD_UNIT_ID";
@@ -52,29 +54,32 @@ namespace futbollibre
 
             if (!url.Equals(""))
             {
-                try
+                ShowAdsKnown = Task.Run(async () =>
                 {
-                    HttpClient client = new HttpClient();
-                    string response = client.GetStringAsync(url).ContinueWith(i =>
+                    try
                     {
-                        return i.Result;
-                    }).Result;
+                        HttpClient client = new HttpClient();
+                        string response = await client.GetStringAsync(url).ContinueWith(i =>
+                        {
+                            return i.Result;
+                        });
 
-                    var falseShowAdsResponse = response.Split('!')[0];
+                        var falseShowAdsResponse = response.Split('!')[0];
 
-                    if (falseShowAdsResponse.Equals("false"))
+                        if (falseShowAdsResponse.Equals("false"))
+                        {
+                            ShowAds = false;
+                        }
+                        else
+                        {
+                            ShowAds = true;
+                        }
+                    }
+                    catch
                     {
                         ShowAds = false;
                     }
-                    else
-                    {
-                        ShowAds = true;
-                    }
-                }
-                catch
-                {
-                    ShowAds = false;
-                }
+                });
             }
 
             if (!Preferences.ContainsKey("timezone"))

@@ -12,7 +12,7 @@ public partial class AppShell : Shell
         base.OnNavigated(args);
         if (App.AddCounter == App.PagesLoadedTillShowAdd)
         {
-            if (App.ShowAds)
+            if (App.ShowAdsKnown.IsCompleted && App.ShowAds)
             {
                 App.adInterstitial.ShowAd();
             }

@@ -28,8 +28,13 @@ public static class Phone
         }
     }
 
-    // Starts the app as Android does, and gives the shell that it shows.
-    public static Shell Start() => (Shell)((Application)MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>()).MainPage;
+    // Starts the app as Android does, and gives the shell that it shows once the show-ads server has answered.
+    public static Shell Start()
+    {
+        var shell = (Shell)((Application)MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>()).MainPage;
+        App.ShowAdsKnown.Wait();
+        return shell;
+    }
 
     static string Load(WebView webView)
     {

@@ -1,5 +1,5 @@
 // Stand-in for MAUI Essentials and MAUI's app hosting, which can't be had here:
-// preferences kept in memory, a device that is an Android phone, and the app builder over Microsoft.Extensions.DependencyInjection.
+// preferences kept in memory, a device that is an Android phone, a main thread that runs each action at once, and the app builder over Microsoft.Extensions.DependencyInjection.
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Microsoft.Maui
@@ -46,6 +46,14 @@ namespace Microsoft.Maui.Storage
         public static void Set<T>(string key, T value) => values[key] = value;
 
         public static void Clear() => values.Clear();
+    }
+}
+
+namespace Microsoft.Maui.ApplicationModel
+{
+    public static class MainThread
+    {
+        public static void BeginInvokeOnMainThread(Action action) => action();
     }
 }
 

@@ -21,6 +21,8 @@ public class AppTests
         App.AddCounter = 1;
     }
 
+    static bool shownBeforeTheAnswer;
+
     static AppShell Start(string showAdsAnswer = "false!")
     {
         using var server = new HttpListener();
@@ -30,6 +32,7 @@ public class AppTests
             server.Start();
             server.GetContextAsync().ContinueWith(request =>
             {
+                shownBeforeTheAnswer = SpinWait.SpinUntil(() => Application.Current.MainPage != null, 5000);
                 request.Result.Response.OutputStream.Write(Encoding.UTF8.GetBytes(showAdsAnswer));
                 request.Result.Response.Close();
             });
@@ -40,9 +43,10 @@ public class AppTests
     static string Url(WebView view) => ((UrlWebViewSource)view.Source).Url;
 
     [Fact]
-    public void StartSetsTheDefaultTimeZoneOnlyWhereNoneIsSavedAndShowsTheFiveTabs()
+    public void StartShowsTheFiveTabsWithoutWaitingForTheShowAdsServerAndSetsTheDefaultTimeZoneOnlyWhereNoneIsSaved()
     {
         var shell = Start();
+        Assert.True(shownBeforeTheAnswer);
         Assert.Equal(App.defaultTimeZone, Preferences.Get("timezone", ""));
         Assert.Equal(App.defaultTimeZoneIndex, Preferences.Get("timezoneindex", 0));
         Assert.Equal(Tabs, shell.Items.Single().Items.Select(tab => tab.Route));

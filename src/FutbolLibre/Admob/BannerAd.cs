@@ -14,11 +14,14 @@ public class BannerAd : ContentView
         set
         {
             adSize = value;
-            IsVisible = App.ShowAds;
-            if (App.ShowAds)
+            App.ShowAdsKnown.ContinueWith(known => MainThread.BeginInvokeOnMainThread(() =>
             {
-                MobileAds.LoadBanner(AdUnitId, value.ToString());
-            }
+                IsVisible = App.ShowAds;
+                if (App.ShowAds)
+                {
+                    MobileAds.LoadBanner(AdUnitId, value.ToString());
+                }
+            }), TaskContinuationOptions.ExecuteSynchronously);
         }
     }
 
