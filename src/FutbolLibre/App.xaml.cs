@@ -14,7 +14,7 @@ namespace futbollibre
 
         public static int PagesLoadedTillShowAdd = 2;
         public static bool ShowAds = true;
-        // Done once the show-ads server has answered (or failed); the start doesn't wait for it.
+        // Done once the show-ads server has answered or failed; the start doesn't wait for it.
         public static Task ShowAdsKnown = Task.CompletedTask;
 
         public static string BannerAndroidId = "YOUR_BANNER_ANDROID_AD_UNIT_ID";

@@ -28,11 +28,12 @@ public static class Phone
         }
     }
 
-    // Starts the app as Android does, and gives the shell that it shows once the show-ads server has answered.
+    // Starts the app as Android does, and gives the shell that it shows once the show-ads answer is in
+    // and the banners waiting for it have run (continuations run in the order they were added).
     public static Shell Start()
     {
         var shell = (Shell)((Application)MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>()).MainPage;
-        App.ShowAdsKnown.Wait();
+        App.ShowAdsKnown.ContinueWith(known => { }, CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default).Wait();
         return shell;
     }
 

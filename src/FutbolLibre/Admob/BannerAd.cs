@@ -21,7 +21,7 @@ public class BannerAd : ContentView
                 {
                     MobileAds.LoadBanner(AdUnitId, value.ToString());
                 }
-            }), TaskContinuationOptions.ExecuteSynchronously);
+            }), CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
         }
     }
 
