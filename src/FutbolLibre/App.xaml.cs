@@ -10,9 +10,9 @@ namespace futbollibre
     {
         public static int WebViewWidth = 320;
 
-        public static int AddCounter = 1;
+        public static int AdCounter = 1;
 
-        public static int PagesLoadedTillShowAdd = 2;
+        public static int PagesLoadedTillShowAd = 2;
         public static bool ShowAds = true;
         // Done once the show-ads server has answered or failed; the start doesn't wait for it.
         public static Task ShowAdsKnown = Task.CompletedTask;

@@ -10,17 +10,17 @@ public partial class AppShell : Shell
     protected override void OnNavigated(ShellNavigatedEventArgs args)
     {
         base.OnNavigated(args);
-        if (App.AddCounter == App.PagesLoadedTillShowAdd)
+        if (App.AdCounter == App.PagesLoadedTillShowAd)
         {
             if (App.ShowAdsKnown.IsCompleted && App.ShowAds)
             {
                 App.adInterstitial.ShowAd();
             }
-            App.AddCounter = 1;
+            App.AdCounter = 1;
         }
         else
         {
-            App.AddCounter++;
+            App.AdCounter++;
         }
     }
 }

@@ -18,7 +18,7 @@ public class AppTests
     {
         Preferences.Clear();
         MobileAds.Requests.Clear();
-        App.AddCounter = 1;
+        App.AdCounter = 1;
     }
 
     static bool shownBeforeTheAnswer;
