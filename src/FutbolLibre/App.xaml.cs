@@ -64,9 +64,9 @@ namespace futbollibre
                             return i.Result;
                         });
 
-                        var falseShowAdsResponse = response.Split('!')[0];
+                        var showAdsResponse = response.Split('!')[0];
 
-                        if (falseShowAdsResponse.Equals("false"))
+                        if (showAdsResponse.Equals("false"))
                         {
                             ShowAds = false;
                         }
