@@ -59,10 +59,7 @@ namespace futbollibre
                     try
                     {
                         HttpClient client = new HttpClient();
-                        string response = await client.GetStringAsync(url).ContinueWith(i =>
-                        {
-                            return i.Result;
-                        });
+                        string response = await client.GetStringAsync(url);
 
                         var showAdsResponse = response.Split('!')[0];
 
@@ -99,7 +96,7 @@ namespace futbollibre
 
             if(DeviceInfo.Platform == DevicePlatform.iOS || DeviceInfo.Platform == DevicePlatform.Android)
             {
-                var ci = Preferences.ContainsKey("language") ? new System.Globalization.CultureInfo(Preferences.Get("language", "en").ToString()) : DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
+                var ci = Preferences.ContainsKey("language") ? new System.Globalization.CultureInfo(Preferences.Get("language", "en")) : DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
                 AppResources.Culture = ci;
 
                 DependencyService.Get<ILocalize>().SetLocale(ci);
@@ -112,7 +109,7 @@ namespace futbollibre
 
 
 
-        protected override async void OnStart()
+        protected override void OnStart()
         {
             
         }
