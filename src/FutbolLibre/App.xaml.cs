@@ -1,7 +1,5 @@
 using System.Net.Http;
 using futbollibre.Localization;
-using Microsoft.Maui.Controls.PlatformConfiguration;
-using Microsoft.Maui.Controls.Xaml;
 using futbollibre.Admob;
 
 namespace futbollibre

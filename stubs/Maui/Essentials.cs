@@ -71,13 +71,3 @@ namespace Microsoft.Maui.Devices
     }
 }
 
-// Namespaces that the app's files name in their usings.
-namespace Microsoft.Maui.Animations
-{
-    public class Animation { }
-}
-
-namespace Microsoft.Maui.Controls.PlatformConfiguration
-{
-    public sealed class Android { }
-}
